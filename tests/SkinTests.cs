@@ -17,12 +17,22 @@ public class SkinTests(Site site) : IClassFixture<Site>
         return Regex.Matches(page, "class=\"header\" id=\"(\\w+)\"").Select(m => m.Groups[1].Value).ToArray();
     }
 
-    private string Save(string? settings, string css)
+    private string Save(string? settings, string css, bool asAdministrator = true)
     {
         var form = new Dictionary<string, string> { ["Action"] = "Save", ["CSS"] = css };
         if (settings != null)
             form["Settings"] = settings;
-        return site.Client.PostAsync(SaveUrl, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        var request = new HttpRequestMessage(HttpMethod.Post, SaveUrl) { Content = new FormUrlEncodedContent(form) };
+        if (asAdministrator)
+            request.Headers.Add("Cookie", SignInCookies());
+        return site.Client.Send(request).Content.ReadAsStringAsync().Result;
+    }
+
+    private string SignInCookies()
+    {
+        var form = new Dictionary<string, string> { ["UserName"] = "admin", ["Password"] = "admin" };
+        var answer = site.Client.PostAsync("Login.aspx", new FormUrlEncodedContent(form)).Result;
+        return string.Join("; ", answer.Headers.GetValues("Set-Cookie").Select(c => c.Split(';')[0]));
     }
 
     private string[] SkinFiles() =>
@@ -64,6 +74,14 @@ public class SkinTests(Site site) : IClassFixture<Site>
         Assert.Contains("<div id=\"skin_wrapper\" class=\"\">", files[0]);
         Assert.Contains("@skinColor:#00ff00;", files[1]);
         Assert.Equal("p{margin:0}", files[2]);
+    }
+
+    [Fact]
+    public void SaveBySomeoneNotSignedInChangesNoFile()
+    {
+        var before = SkinFiles();
+        Assert.Equal("", Save("{\"header\":2,\"menu\":\"2\",\"layout\":\"boxed\",\"color\":\"#ff0000\"}", "body{color:red}", asAdministrator: false));
+        Assert.Equal(before, SkinFiles());
     }
 
     [Theory]

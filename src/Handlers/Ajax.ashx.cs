@@ -25,6 +25,13 @@ namespace Galbenex.Unique.Handlers
 
                 if (Action == "Save")
                 {
+                    // Only the portal's administrators may rewrite the skin's files
+                    if (!context.User.IsInRole("Administrators"))
+                    {
+                        context.Response.StatusCode = 403;
+                        return;
+                    }
+
                     if ((context.Request.Form["Settings"] != null))
                     {
                         // Get CSS
@@ -176,7 +183,7 @@ namespace Galbenex.Unique.Handlers
             }
             catch
             {
-
+                context.Response.StatusCode = 500;
             }
 		}
 		
@@ -191,8 +198,8 @@ namespace Galbenex.Unique.Handlers
 				JavaScriptSerializer ser = new JavaScriptSerializer();
 				ret = ser.Deserialize<T>(SerializedData);
 			} 
-			catch (Exception ex) {
-				throw ex;
+			catch (Exception) {
+				throw;
 			}
 			return ret;
 		}
