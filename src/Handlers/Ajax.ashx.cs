@@ -32,7 +32,7 @@ namespace Galbenex.Unique.Handlers
                         return;
                     }
 
-                    if ((context.Request.Form["Settings"] != null))
+                    if (context.Request.Form["Settings"] != null)
                     {
                         // Get CSS
                         var CustomCSS = context.Request.Form["CSS"];
